@@ -1,0 +1,7 @@
+namespace Megalith.Model {
+
+	public interface IEntity {
+		string Name {get;set;}
+	}
+
+}
