@@ -7,7 +7,7 @@ using System.Text;
 
 namespace Megalith.Diagnostics {
 
-    public class FileLoggingStream : ILoggingStream {
+    public class FileLoggingStream : ILoggingStream, IDisposable {
 
         private StreamWriter FOutput;
 
@@ -31,6 +31,10 @@ namespace Megalith.Diagnostics {
             // Flushed after every message so the log is complete even if the process stops without
             // disposing the writer.
             FOutput.Flush();
+        }
+
+        public void Dispose() {
+            FOutput.Dispose();
         }
 	}
 }
