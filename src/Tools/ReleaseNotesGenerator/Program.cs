@@ -29,12 +29,12 @@ namespace Megalith.Tools.ReleaseNotesGenerator
                 var r = n.QueryNode("root");
                 // BuildIndexString runs here, before WriteReleaseNotes, because it also fills
                 // FLastTitle. It follows only the first child at each level.
-                var i = @"<img src=""/i/menu_home.png"" alt=""home""/> <a href=""/"">Главная</a> " + BuildIndexString("/", r.Nodes[0]);
-                var system = n.QueryNode("component");
-                if (system != null) {
+                var indexstring = @"<img src=""/i/menu_home.png"" alt=""home""/> <a href=""/"">Главная</a> " + BuildIndexString("/", r.Nodes[0]);
+                var component = n.QueryNode("component");
+                if (component != null) {
                     // The component's KeyValue becomes both the breadcrumb's {0} argument and the
                     // prefix of every download file name.
-                    WriteReleaseNotes(args[1], i, system.KeyValue, system);
+                    WriteReleaseNotes(args[1], indexstring, component.KeyValue, component);
                 }
             }
         }
