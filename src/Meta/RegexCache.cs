@@ -25,8 +25,7 @@ namespace Megalith.Meta {
         /// Compiles expr on first use and reuses it afterwards.
         /// </summary>
         public static bool Match(string expr, string data) {
-            Regex r = QueryExpression(expr);
-            return r.IsMatch(data);
+            return QueryExpression(expr).IsMatch(data);
         }
 
     }

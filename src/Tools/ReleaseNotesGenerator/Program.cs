@@ -46,18 +46,16 @@ namespace Megalith.Tools.ReleaseNotesGenerator
         /// grandchildren are the listed changes.
         /// </summary>
         static void WriteReleaseNotes(string targetfolder, string indexstring, string name, MetaTextLine descriptor) {
-            // Copied once so the <title>, generator meta and <h2> all show the same value.
-            var title = FLastTitle;
             // File.Create truncates any existing releasenotes.htm. The folder must already exist.
             using (var stream = new StreamWriter(File.Create(targetfolder + "/releasenotes.htm"))) {
                 stream.WriteLine(@"<!DOCTYPE html>");
                 stream.WriteLine(@"<html class=""com_content view-article itemid-721 home j36 mm-hover  no-touch"">");
                 stream.WriteLine(@"<head>");
-                stream.WriteLine(@"  <title>{0}</title>", "devsite.example | " + title);
+                stream.WriteLine(@"  <title>{0}</title>", "devsite.example | " + FLastTitle);
                 stream.WriteLine(@"  <meta http-equiv=""content-type"" content=""text/html; charset=UTF-8"">");
                 stream.WriteLine(@"  <meta name=""author"" content=""Петров П.П."">");
                 stream.WriteLine(@"  <meta name=""description"" content=""Личная страница Петров П.П."">");
-                stream.WriteLine(@"  <meta name=""generator"" content=""{0}"">", title);
+                stream.WriteLine(@"  <meta name=""generator"" content=""{0}"">", FLastTitle);
                 stream.WriteLine(@"  <?php include($_SERVER[""DOCUMENT_ROOT""].""/include/head.tpl""); ?>");
                 stream.WriteLine(@"</head>");
 
@@ -128,7 +126,7 @@ namespace Megalith.Tools.ReleaseNotesGenerator
 
                 stream.WriteLine(@"<div class=""row-feature  clearfix"" style=""padding: 10px 0;"">");
                 stream.WriteLine(@"<div class=""container"">");
-                stream.WriteLine(@"<h2>{0}</h2>",title);
+                stream.WriteLine(@"<h2>{0}</h2>",FLastTitle);
                 stream.WriteLine(@"Информация о выпусках.");
                 foreach (var g in descriptor.Nodes) {
                     // Nodes without a value are section captions and stay inside the current
